@@ -1,0 +1,50 @@
+using System;
+using UnityEngine;
+
+public class CinematicCameras : MonoBehaviour
+{
+	public CinematicCameras.CinematicCamera[] cinematicCameras;
+
+	public Transform GetCinematicCamera(string name)
+	{
+		Transform transform = null;
+
+		// The loop does not stop on a match, so with duplicate names the last entry wins.
+		for (int i = 0; i < this.cinematicCameras.Length; i++)
+		{
+			if (this.cinematicCameras[i].cameraName == name)
+			{
+				transform = this.cinematicCameras[i].cameraTransform;
+			}
+		}
+
+		if (transform != null)
+		{
+			// The camera's parent is activated, so every camera Transform needs a parent.
+			transform.parent.gameObject.SetActive(true);
+		}
+
+		return transform;
+	}
+
+	public void DisableCamera(string name)
+	{
+		for (int i = 0; i < this.cinematicCameras.Length; i++)
+		{
+			if (this.cinematicCameras[i].cameraName == name)
+			{
+				// Unlike the lookup, this stops at the first matching name.
+				this.cinematicCameras[i].cameraTransform.parent
+					.gameObject.SetActive(false);
+				break;
+			}
+		}
+	}
+
+	[Serializable]
+	public struct CinematicCamera
+	{
+		public string cameraName;
+		public Transform cameraTransform;
+	}
+}

@@ -1,0 +1,79 @@
+using UnityEngine;
+
+public class MovimientoPaneles : MonoBehaviour
+{
+	private Vector3 origen;
+
+	private Vector3 posInicial;
+
+	private Vector3 posFinal;
+
+	public Vector3 posicionObjetivo;
+
+	public float Velocidad;
+
+	private bool nuevoOrigen;
+
+	private bool sacar;
+
+	private float timer;
+
+	private void Start()
+	{
+		// Origin and start position are captured once here, so BtnSacarPanel always returns to
+		// where the panel stood when the scene began.
+		this.origen = base.transform.localPosition;
+		this.posInicial = base.transform.localPosition;
+		this.posFinal = this.posicionObjetivo;
+	}
+
+	public void BtnMostrarPanel()
+	{
+		this.sacar = false;
+		base.gameObject.SetActive(true);
+		this.timer = 0f;
+		this.posicionObjetivo = this.posFinal;
+		this.nuevoOrigen = true;
+	}
+
+	public void BtnSacarPanel()
+	{
+		this.sacar = true;
+		this.posicionObjetivo = this.posInicial;
+		this.timer = 0f;
+		this.nuevoOrigen = true;
+	}
+
+	private void Update()
+	{
+		if (this.nuevoOrigen)
+		{
+			this.IrHaciaHito();
+		}
+	}
+
+	public void IrHaciaHito()
+	{
+		Vector3 a = this.posicionObjetivo;
+		Vector3 a2 = a - this.origen;
+		this.timer += Time.deltaTime;
+		float d = this.timer / this.Velocidad;
+		// Sine easing over a quarter turn: at timer = Velocidad/2, d = sin(π/4) ≈ 0.71 of the way.
+		d = Mathf.Sin(d * 3.1415927f * 0.5f);
+		if (this.timer < this.Velocidad)
+		{
+			base.transform.localPosition = a2 * d + this.origen;
+		}
+		else
+		{
+			// On arrival the current spot becomes the next origin, so a later move starts from
+			// here.
+			this.origen = base.transform.localPosition;
+			this.nuevoOrigen = false;
+			if (this.sacar)
+			{
+				base.gameObject.SetActive(false);
+			}
+		}
+	}
+}

@@ -1,0 +1,87 @@
+using System;
+using UnityEngine;
+
+public class MueveIdoloNew : MonoBehaviour
+{
+	public GameObject HitosPatronMovimiento;
+
+	public float VelocidadesPatronMovimiento;
+
+	private Transform thisTransform;
+
+	private Rigidbody thisRigidbody;
+
+	private int HitoSiguiente;
+
+	private bool canGoToNextMilestone;
+
+	public bool CanGoToNextMilestone
+	{
+		get
+		{
+			return this.canGoToNextMilestone;
+		}
+		set
+		{
+			this.canGoToNextMilestone = value;
+		}
+	}
+
+	private bool IrHaciaHito(Vector3 PosicionHito, float Velocidad)
+	{
+
+		Vector3 vector = PosicionHito - this.thisTransform.position;
+		// Arrival counts when every axis is within 0.2 units, so at high speed a step can
+		// overshoot and oscillate.
+		if (Math.Abs(vector.x) > 0.2f || Math.Abs(vector.y) > 0.2f || Math.Abs(vector.z) > 0.2f)
+		{
+			vector.Normalize();
+			vector *= Velocidad;
+			vector = new Vector3(vector.x, vector.y, vector.z);
+			this.thisTransform.Translate(vector * Time.deltaTime, Space.World);
+			return false;
+		}
+		return true;
+	}
+
+	private void Update()
+    {
+		float num = 0f;
+		// Exceptions are swallowed, so a missing target silently stops movement.
+		try
+		{
+			num = this.VelocidadesPatronMovimiento;
+		}
+		catch
+		{
+			num = 0f;
+		}
+		if (this.CanGoToNextMilestone) { 
+			try { 
+				if (this.IrHaciaHito(this.HitosPatronMovimiento.transform.position, num))
+				{
+					this.CanGoToNextMilestone = false;
+					bool flag = false;
+					MonoBehaviour[] array = this.HitosPatronMovimiento.GetComponents<MonoBehaviour>();
+					foreach (MonoBehaviour monoBehaviour in array)
+					{
+						// Any component whose type name contains "Patron" is enabled; with none
+						// found, the flag is set back so movement keeps retrying.
+						if (monoBehaviour.GetType().Name.Contains("Patron"))
+						{
+							flag = true;
+							monoBehaviour.enabled = true;
+						}
+					}
+					if (!flag)
+					{
+						this.CanGoToNextMilestone = true;
+					}
+				}
+			}
+			catch
+			{
+			}
+		}
+	}
+}
