@@ -29,16 +29,15 @@ public class CambiaMundos : MonoBehaviour
 		ejeZ = 0.236f;
 		escala = 0f;
 		
-		// The first matching check wins, so a completed special level 5 outranks the star checks
-		// below.
-		if (GameDataController.gameData.specialLevelsCompleted [5]) {
-			mundoSeleccionado = 1;
+		// The first matching check wins, so the most advanced progress is checked first.
+		if (GameDataController.gameData.stars [1, 14] > 0) {
+			mundoSeleccionado = 3;
 	
 		} else if (GameDataController.gameData.stars [0, 14] > 0) {
 			mundoSeleccionado = 2;
 		
-		} else if (GameDataController.gameData.stars [1, 14] > 0) {
-			mundoSeleccionado = 3;
+		} else if (GameDataController.gameData.specialLevelsCompleted [5]) {
+			mundoSeleccionado = 1;
 			
 		} else
 			mundoSeleccionado = 0;

@@ -10,7 +10,7 @@ public class CargaIntro : MonoBehaviour
 	public int i;
 	private float tiempoActual;
 	private float tiempoMax = 1f;
-	private string savePath = "/SkatePunk/skatePunk.sav";
+	public const string savePath = "/SkatePunk/skatePunk.sav";
 	private const string glyphs = "abcdefghijklmnopqrstuvwxyz0123456789";
 	public Text textoPopap;
 	public Animator popap;

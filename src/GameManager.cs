@@ -248,6 +248,13 @@ public class GameManager : MonoBehaviour
         this.cameraMovementController = GameObject.FindGameObjectWithTag("CameraArm").GetComponent<CameraMovementController>();
         this.cameraFollowingController = Camera.main.GetComponentInParent<CameraFollowingController>();
 
+        this.initPlayerPos = playerMovementController.transform.localPosition;
+        this.initPlayerRot = playerMovementController.transform.localRotation;
+        this.initCameraArmPos = cameraMovementController.transform.localPosition;
+        this.initCameraArmRot = cameraMovementController.transform.localRotation;
+        this.initCameraPos = cameraFollowingController.transform.localPosition;
+        this.initCameraRot = cameraFollowingController.transform.localRotation;
+
         this.starsRequisites = Resources.Load("DataObjects/StarsRequisites", typeof(StarsRequisites)) as StarsRequisites;
         if (this.specialLevel)
         {
@@ -370,12 +377,18 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Unsigned subtraction: taking more gold than held wraps to a huge balance rather than
-    /// clamping at zero.
+    /// Taking more gold than held leaves 0, as SubtractDiamonds does.
     /// </summary>
     public static void SubstractGold(uint gold)
     {
-        GameDataController.gameData.goldCurrency -= gold;
+        if (gold > GameDataController.gameData.goldCurrency)
+        {
+            GameDataController.gameData.goldCurrency = 0;
+        }
+        else
+        {
+            GameDataController.gameData.goldCurrency -= gold;
+        }
         Debug.Log("Substracted " + gold + " gold. Total gold " + GameDataController.gameData.goldCurrency);
     }
 

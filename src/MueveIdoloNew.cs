@@ -27,6 +27,11 @@ public class MueveIdoloNew : MonoBehaviour
 		}
 	}
 
+	private void Awake()
+	{
+		this.thisTransform = base.transform;
+	}
+
 	private bool IrHaciaHito(Vector3 PosicionHito, float Velocidad)
 	{
 

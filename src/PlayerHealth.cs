@@ -274,7 +274,7 @@ public class PlayerHealth : MonoBehaviour {
 		// bone.
 		if (force != 0) {
 			Rigidbody topRigidbody = ragdollTopBone.GetComponent<Rigidbody>();
-			topRigidbody.AddForce (transform.forward * force, ForceMode.Impulse);
+			topRigidbody.AddForce (transform.forward * force + ragdollImpulse, ForceMode.Impulse);
 			return ragdollTopBone;
 		} else {
 			return null;

@@ -46,6 +46,7 @@ public class UIMovementController : MonoBehaviour
 					this.fingerMovementId = touch.fingerId;
 					this.initPos = touch.position;
 					this.touchStarted = true;
+					this.longMoveMade = false;
 				}
 
 				break;
@@ -99,5 +100,6 @@ public class UIMovementController : MonoBehaviour
 		// Swipe vector from press to release, e.g. start (100,200) and end (180,210) gives
 		// (80,10).
 		this.moveVector = this.lastPos - this.initPos;
+		this.movementController.MoveSideways(this.moveVector);
 	}
 }

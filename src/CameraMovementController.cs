@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CameraMovementController : MonoBehaviour
+{
+	public Transform followingTarget;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CommonStateScreenManager : MonoBehaviour
+{
+	public void TriggerCountdown()
+	{
+		GetComponent<Animator>().SetTrigger("Countdown");
+	}
+}

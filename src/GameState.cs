@@ -1,0 +1,7 @@
+public enum GameState
+{
+	RUNNING,
+	PAUSED,
+	GAME_OVER,
+	COMPLETED
+}

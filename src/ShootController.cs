@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ShootController : MonoBehaviour
+{
+	public bool canShoot = true;
+	public int maxAmmo;
+}

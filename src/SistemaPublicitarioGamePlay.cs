@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SistemaPublicitarioGamePlay : MonoBehaviour
+{
+	public static bool esIntro;
+}

@@ -1,0 +1,24 @@
+// Stand-in for the Universal Media Player video plug-in: it shows nothing; Position, the fraction of the
+// video played, moves on with time while it plays.
+using UnityEngine;
+
+public class UniversalMediaPlayer : MonoBehaviour
+{
+	/// <summary>The video's length in seconds.</summary>
+	public float Length = 60f;
+	public bool IsPlaying { get; private set; }
+	public float Position { get; set; }
+
+	public void Play()
+	{
+		IsPlaying = true;
+	}
+
+	void Update()
+	{
+		if (IsPlaying)
+		{
+			Position = Mathf.Min(1f, Position + Time.deltaTime / Length);
+		}
+	}
+}
