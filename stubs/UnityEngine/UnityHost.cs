@@ -30,9 +30,11 @@ namespace UnityEngine
 		/// <summary>The labels OnGUI drew in the last frame.</summary>
 		public static List<string> guiLabels = new List<string>();
 
-		/// <summary>Destroys every object and sets time, input, scenes and PlayerPrefs back to a new start.</summary>
+		/// <summary>Destroys every object and sets time, input, scenes, settings and PlayerPrefs back to a new start.</summary>
 		public static void Reset(string persistentDataPath)
 		{
+			version = "1.0";
+			wwwRoot = Environment.GetEnvironmentVariable("UNITY_WWW_ROOT");
 			objects.Clear();
 			buildList.Clear();
 			pendingScene = null;
