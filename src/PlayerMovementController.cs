@@ -75,11 +75,11 @@ public class PlayerMovementController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A swipe moves the side target one step toward its side.
+	/// A swipe moves the side target one step toward its side; a tap has no side.
 	/// </summary>
 	public void MoveSideways(Vector2 moveVector)
 	{
-		if (this.canMoveToSides)
+		if (this.canMoveToSides && moveVector.x != 0f)
 		{
 			this.sideTarget = Mathf.Clamp(this.sideTarget + Mathf.Sign(moveVector.x) * this.sideStep, this.minSide, this.maxSide);
 		}
