@@ -47,7 +47,7 @@ public class PlayerTests : GameTest
 		return Pos.z - z;
 	}
 
-	static Mesh MeshOf(Object o) => ((o as GameObject) ?? (o as Component).gameObject).GetComponentInChildren<SkinnedMeshRenderer>().sharedMesh;
+	static Mesh MeshOf(GameObject g) => g.GetComponentInChildren<SkinnedMeshRenderer>().sharedMesh;
 
 	[Fact]
 	public void HitsCostLivesWhileVulnerableAndHealsStopAtMax()
@@ -87,6 +87,7 @@ public class PlayerTests : GameTest
 		h.RevivePlayer();
 		h.KillStuckPlayer();
 		Assert.True(h.stuck && h.dead);
+		Assert.Equal(new Vector3(0f, 0f, 250f), GameObject.Find("SkateRagdoll(Clone)").GetComponentInChildren<Rigidbody>().velocity);
 		Assert.Equal("damaged3 healed3 damaged3 killed healed3 damaged3", Events);
 		Clean();
 	}
@@ -193,8 +194,7 @@ public class PlayerTests : GameTest
 	{
 		GameObject lowpoly = new GameObject("Lowpoly");
 		Weapon w = lowpoly.AddComponent<Weapon>();
-		w.weaponObjects = new[] { Obj("A", lowpoly), Obj("B", lowpoly) };
-		w.weaponObjects.Select(g => g.AddComponent<MeshRenderer>()).ToList();
+		w.weaponObjects = new[] { "A", "B" }.Select(n => Obj(n, lowpoly).AddComponent<MeshRenderer>().gameObject).ToArray();
 		ShopManager.shopData = new ShopData
 		{
 			standardShopItems = { Items(1, 2), Items(71, 75), Items(72, 73) },
