@@ -6,8 +6,6 @@ namespace GoogleMobileAds.Api
 {
 	public class Reward : EventArgs
 	{
-		public string Type;
-		public double Amount;
 	}
 
 	public class AdRequest
@@ -44,7 +42,7 @@ namespace GoogleMobileAds.Api
 			if (loaded)
 			{
 				loaded = false;
-				OnAdRewarded?.Invoke(this, new Reward { Type = "continue", Amount = 1 });
+				OnAdRewarded?.Invoke(this, new Reward());
 			}
 		}
 	}

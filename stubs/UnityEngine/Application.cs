@@ -159,7 +159,7 @@ namespace UnityEngine
 				foreach (KeyValuePair<string, string> pair in JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)))
 				{
 					string value = pair.Value.Substring(2);
-					values[pair.Key] = pair.Value[0] == 'i' ? int.Parse(value) : pair.Value[0] == 'f' ? float.Parse(value) : (object)value;
+					values[pair.Key] = pair.Value[0] == 'i' ? int.Parse(value) : (object)float.Parse(value);
 				}
 			}
 		}
@@ -168,7 +168,7 @@ namespace UnityEngine
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(values.ToDictionary(
-				pair => pair.Key, pair => (pair.Value is int ? "i:" : pair.Value is float ? "f:" : "s:") + pair.Value)));
+				pair => pair.Key, pair => (pair.Value is int ? "i:" : "f:") + pair.Value)));
 		}
 
 		static T Get<T>(string key, T defaultValue)
@@ -178,11 +178,8 @@ namespace UnityEngine
 
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
 		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
-		public static void SetString(string key, string value) { values[key] = value; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
 	}
 
 	/// <summary>Reads the build output's Resources folder: .xml and .txt as TextAsset, .json as the asked type.</summary>

@@ -90,7 +90,6 @@ namespace UnityEngine
 	public class CanvasGroup : Behaviour
 	{
 		public bool interactable = true;
-		public float alpha = 1f;
 	}
 }
 

@@ -14,9 +14,7 @@ namespace UnityEngine
 	public enum ForceMode
 	{
 		Force,
-		Acceleration,
-		Impulse,
-		VelocityChange
+		Impulse
 	}
 
 	public class Collider : Component
@@ -48,12 +46,12 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public float mass = 1f;
+		/// <summary>A mass of 1: an impulse adds itself, a force its share of a 50 Hz physics step.</summary>
 		public Vector3 velocity;
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			velocity += mode == ForceMode.Impulse ? force / mass : mode == ForceMode.VelocityChange ? force : force / mass / 50f;
+			velocity += mode == ForceMode.Impulse ? force : force / 50f;
 		}
 	}
 

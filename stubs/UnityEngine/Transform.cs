@@ -131,16 +131,6 @@ namespace UnityEngine
 			return current;
 		}
 
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		public int GetSiblingIndex()
 		{
 			return parentTransform == null ? UnityHost.RootIndex(this) : parentTransform.children.IndexOf(this);

@@ -6,17 +6,17 @@ public class UniversalMediaPlayer : MonoBehaviour
 {
 	/// <summary>The video's length in seconds.</summary>
 	public float Length = 60f;
-	public bool IsPlaying { get; private set; }
+	private bool playing;
 	public float Position { get; set; }
 
 	public void Play()
 	{
-		IsPlaying = true;
+		playing = true;
 	}
 
 	void Update()
 	{
-		if (IsPlaying)
+		if (playing)
 		{
 			Position = Mathf.Min(1f, Position + Time.deltaTime / Length);
 		}
