@@ -87,7 +87,7 @@ namespace UnityEngine
 				}
 			}
 			Send("Update");
-			foreach (MonoBehaviour b in objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()))
+			foreach (MonoBehaviour b in Running())
 			{
 				foreach (Coroutine c in b.coroutines.ToList())
 				{
