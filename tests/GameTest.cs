@@ -73,7 +73,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>A new object, inactive until its root is activated, as a scene's objects are built.</summary>
-	protected static GameObject Obj(string name, GameObject parent = null, string tag = "Untagged")
+	public static GameObject Obj(string name, GameObject parent = null, string tag = "Untagged", bool active = true)
 	{
 		GameObject g = new GameObject(name) { tag = tag };
 		if (parent == null)
@@ -83,6 +83,7 @@ public abstract class GameTest : IDisposable
 		else
 		{
 			g.transform.SetParent(parent.transform, false);
+			g.SetActive(active);
 		}
 		return g;
 	}

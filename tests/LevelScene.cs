@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using static GameTest;
 
 /// <summary>
 /// A level scene's objects as its scene file joins them: GameManager, the player rig, the camera, the HUD
@@ -148,20 +149,5 @@ public class LevelScene
 			Obj(child, bone);
 		}
 		return prefab;
-	}
-
-	static GameObject Obj(string name, GameObject parent, string tag = "Untagged", bool active = true)
-	{
-		GameObject g = new GameObject(name) { tag = tag };
-		if (parent == null)
-		{
-			g.SetActive(false);
-		}
-		else
-		{
-			g.transform.SetParent(parent.transform, false);
-			g.SetActive(active);
-		}
-		return g;
 	}
 }

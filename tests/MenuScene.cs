@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using static GameTest;
 
 /// <summary>The menu scene as its file joins it; each other slot gets its own object (a GameObject slot hidden).
 /// Build() activates it, so every Awake runs.</summary>
@@ -41,12 +42,12 @@ public class MenuScene
 		menu.mesaNiveles = Obj("Levels", root);
 		menu.mesaNiveles.AddComponent<WorldSelectorMap>();
 		worlds = Obj("Worlds", menu.mesaNiveles).AddComponent<CambiaMundos>();
-		worlds.islotes = islands = Enumerable.Range(0, 4).Select(i => Obj("Island" + i, worlds.gameObject, false)).ToArray();
+		worlds.islotes = islands = Enumerable.Range(0, 4).Select(i => Obj("Island" + i, worlds.gameObject, active: false)).ToArray();
 		Fill(menu);
 		purchaser = Obj("Purchaser", root).AddComponent<Purchaser>();
 		purchaser.palabraPremium = Obj("Premium", root);
 		Fill(purchaser);
-		figures = Fill(Obj("Figures", root, false).AddComponent<CargarDatosTienda>());
+		figures = Fill(Obj("Figures", root, active: false).AddComponent<CargarDatosTienda>());
 		credits = Fill(Obj("Credits", root).AddComponent<CargarCreditos>());
 		subMenu = Fill(Obj("SubMenu", root).AddComponent<MovimientoSubMenu>());
 		world = Obj("World", root).AddComponent<BtnMundo>();
@@ -72,18 +73,10 @@ public class MenuScene
 		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => f.GetValue(c) == null))
 		{
 			Type t = f.FieldType;
-			GameObject g = Obj(f.Name, c.gameObject, t != typeof(GameObject));
+			GameObject g = Obj(f.Name, c.gameObject, active: t != typeof(GameObject));
 			f.SetValue(c, t == typeof(GameObject) ? g : t == typeof(Transform) ? g.transform : t == typeof(Material) ? new Material()
 				: typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(g, null));
 		}
 		return c;
-	}
-
-	static GameObject Obj(string name, GameObject parent, bool active = true)
-	{
-		GameObject g = new GameObject(name);
-		g.transform.SetParent(parent?.transform, false);
-		g.SetActive(active && parent != null);
-		return g;
 	}
 }
