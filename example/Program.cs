@@ -1,6 +1,7 @@
 // The start: does Unity's part for the start of the game. It builds the intro, the videos and the load
-// screen as each is loaded, runs them frame by frame and prints each scene loaded and each text shown,
-// until the load screen asks for the menu.
+// screen as each is loaded, joining the video players' events to the videos scene's script as its scene
+// file does, runs them frame by frame and prints each scene loaded and each text shown, until the load
+// screen asks for the menu.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,9 +41,15 @@ public static class StartScenes
 			videos.logo = Child("Logo", root, false);
 			videos.intro = Child("Intro", root, false);
 			videos.reproLogo = Child("LogoPlayer", root);
-			videos.reproLogo.AddComponent<UniversalMediaPlayer>();
+			UniversalMediaPlayer logoPlayer = videos.reproLogo.AddComponent<UniversalMediaPlayer>();
+			logoPlayer.Length = 3f;
+			logoPlayer.Playing += videos.ActivarEscena;
+			logoPlayer.EndReached += videos.ActivarObjetoIntro;
+			logoPlayer.EndReached += videos.ActivarIntro;
 			videos.reproductor = Child("IntroPlayer", root);
-			videos.reproductor.AddComponent<UniversalMediaPlayer>();
+			UniversalMediaPlayer introPlayer = videos.reproductor.AddComponent<UniversalMediaPlayer>();
+			introPlayer.Length = 20f;
+			introPlayer.EndReached += videos.IrAEscena;
 			videos.subtitulos = Child("Subtitles", root).AddComponent<Text>();
 		}
 		else if (scene.name == "LoadScreen")
@@ -80,7 +87,8 @@ public static class Program
 		};
 		SceneManager.LoadScene(0);
 		Dictionary<Text, string> shown = new Dictionary<Text, string>();
-		while (SceneManager.GetActiveScene().name != "Menu" && Time.time - sceneStart < 10f)
+		HashSet<GameObject> videosShown = new HashSet<GameObject>();
+		while (SceneManager.GetActiveScene().name != "Menu" && Time.time - sceneStart < 30f)
 		{
 			UnityHost.Frame();
 			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
@@ -91,7 +99,15 @@ public static class Program
 				}
 				shown[text] = text.text;
 			}
+			CargaVideos videos = UnityEngine.Object.FindObjectOfType<CargaVideos>();
+			foreach (GameObject shownVideo in videos == null ? new GameObject[0] : new[] { videos.logo, videos.intro })
+			{
+				if (shownVideo.activeSelf && videosShown.Add(shownVideo))
+				{
+					Console.WriteLine("  Shown: " + shownVideo.name);
+				}
+			}
 		}
-		Console.WriteLine(SceneManager.GetActiveScene().name == "Menu" ? "The menu is next." : "Stopped on " + SceneManager.GetActiveScene().name + " after 10 s.");
+		Console.WriteLine(SceneManager.GetActiveScene().name == "Menu" ? "The menu is next." : "Stopped on " + SceneManager.GetActiveScene().name + " after 30 s.");
 	}
 }

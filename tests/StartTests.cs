@@ -77,35 +77,34 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void VideosGoToTheLoadScreenAfterTwoSecondsUnlessActivated()
+	public void VideosPlayTheLogoThenTheIntroThenGoOn()
 	{
 		System.Collections.Generic.List<string> loaded = new System.Collections.Generic.List<string>();
 		Load("Videos");
 		SceneManager.sceneLoaded += (scene, mode) => loaded.Add(scene.name);
-		UnityHost.Run(1.9f);
-		Assert.Empty(loaded);
+		UnityHost.Run(2.9f);
+		Assert.True(loaded.Count == 0 && GameObject.Find("Logo") != null);
 		UnityHost.Run(0.2f);
+		Assert.True(GameObject.Find("Logo") == null && GameObject.Find("Intro") != null && Player.Position > 0f);
+		UnityHost.Run(19.8f);
+		Assert.Empty(loaded);
+		UnityHost.Run(0.3f);
 		Assert.Equal(new[] { "LoadScreen", "Menu" }, loaded);
 		Assert.Equal(-1, LoadSc.nextScene);
 		Assert.True(SistemaPublicitarioGamePlay.esIntro);
-
-		SceneManager.LoadScene("Videos");
-		UnityHost.Run(0.05f);
-		Object.FindObjectOfType<CargaVideos>().ActivarEscena();
-		UnityHost.Run(3f);
-		Assert.Equal("Videos", Active);
-		Assert.True(GameObject.Find("Logo").activeSelf);
 	}
 
+	static void Tap(float x, float y) => UnityHost.Touch(new Touch { position = new Vector2(x, y), phase = TouchPhase.Began });
+
 	[Fact]
-	public void OnlyATapOnTheHudSkipsTheVideos()
+	public void OnlyATouchOnTheHudSkipsTheVideos()
 	{
 		Load("Videos");
-		UnityHost.Click(new Vector3(100f, 100f, 0f));
+		Tap(100f, 100f);
 		UnityHost.Frame();
 		UnityHost.Frame();
 		Assert.Equal("Videos", Active);
-		UnityHost.Click(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
+		Tap(Screen.width / 2f, Screen.height / 2f);
 		UnityHost.Frame();
 		Assert.Equal("LoadScreen", Active);
 	}
@@ -125,9 +124,6 @@ public class StartTests : GameTest
 		Assert.Equal("", At(0.1f));
 		Assert.Equal(SeleccionaIdiomas.gameText[29, 2], At(0.12f));
 		Assert.Equal(SeleccionaIdiomas.gameText[29, 3], At(0.16f));
-		Object.FindObjectOfType<CargaVideos>().ActivarIntro();
-		UnityHost.Run(1f);
-		Assert.True(Player.Position > 0.16f);
 	}
 
 	[Fact]

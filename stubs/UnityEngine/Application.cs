@@ -116,6 +116,12 @@ namespace UnityEngine
 		{
 			touches = frameTouches;
 			click = frameClick;
+			// As Unity does by default, the first touch is also the mouse: a touch that begins presses the left button.
+			if (frameTouches.Length > 0)
+			{
+				mousePosition = frameTouches[0].position;
+				click = frameTouches[0].phase == TouchPhase.Began ? mousePosition : click;
+			}
 			if (frameClick.HasValue)
 			{
 				mousePosition = frameClick.Value;
