@@ -12,10 +12,26 @@ public class ControladorId : MonoBehaviour
 	public static int[] limiteObjetos = new int[4];
 
 	/// <summary>
+	/// A later start, the Google permission already given, signs in and loads the shop at once.
+	/// </summary>
+	void Start ()
+	{
+		if (PlayerPrefs.GetInt("PermisosGoogleAceptados") == 1)
+		{
+			StartCoroutine(CheckInternetConnection(true));
+		}
+	}
+
+	/// <summary>
 	/// Asks the game server; when it answers, signs in and, signed in, stores the Google permission.
+	/// At the start it also has the menu check the shop, as the permission popup's Yes does.
 	/// </summary>
 	public IEnumerator CheckInternetConnection(bool inicio)
 	{
+		if (inicio)
+		{
+			StartCoroutine(GetComponent<MovimientoCamaraMenu>().ComprobarEstadoTienda());
+		}
 		WWW www = new WWW("https://games.example/dodongo/");
 		yield return www;
 		if (www.error == null)

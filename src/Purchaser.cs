@@ -55,6 +55,17 @@ public class Purchaser : MonoBehaviour, IStoreListener
     }
 
 
+    // A purchase made hands its diamonds on once, to the player's save.
+    void Update()
+    {
+        if (compraHecha)
+        {
+            compraHecha = false;
+            GameManager.AddDiamonds(dineroComprado);
+            GameDataController.Save();
+        }
+    }
+
     public void InitializePurchasing()
     {
         // If we have already connected to Purchasing ...

@@ -25,6 +25,7 @@ public class MenuTests : GameTest
 	static string T(int row, int column) => SeleccionaIdiomas.gameText[row, column];
 	static void Run(float seconds = 0.02f) => UnityHost.Run(seconds);
 	static void Permit() => PlayerPrefs.SetInt("PermisosGoogleAceptados", 1);
+	void Cache(string server) => File.Copy(server + "/game-server.example/game/shopData.json", dataPath + "/shopData.json");
 	static uint[] Row(int type, int n) => Enumerable.Range(0, n).Select(i => ControladorId.ObjetoCompradosPorTipo[type, i]).ToArray();
 	static T With<T>(T o, string property, object value) { typeof(T).GetProperty(property).SetValue(o, value); return o; }
 	void Clean() => Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
@@ -143,11 +144,13 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void PremiumSetsAndWorldUnlocks()
+	public void LaterStartSignsInLoadsShopPremiumSetsAndWorldUnlocks()
 	{
+		Permit();
+		Cache(UnityHost.wwwRoot);
 		Menu(d => { d.premiumState = true; for (int i = 0; i < 30; i++) d.stars[i / 15, i % 15] = 2; });
-		m.AceptarPermisosTienda();
 		Run(2.5f);
+		Assert.True(ControladorId.Logueado && ControladorId.totalEstrellas == 60);
 		Assert.Equal(new uint[] { 65, 63, 64, 0 }, Row(3, 4));
 		Assert.Equal(new uint[] { 2, 3, 4, 3 }, Row(0, 4));
 		Assert.Equal(new uint[] { 73, 78, 73 }, Row(1, 3));
@@ -185,10 +188,12 @@ public class MenuTests : GameTest
 		m.AceptarPermisosTienda();
 		Run();
 		Assert.False(On(m.popapLoading) || ControladorId.Logueado || ShopManager.shopData != null);
-		File.Copy(server + "/game-server.example/game/shopData.json", dataPath + "/shopData.json");
-		m.AceptarPermisosTienda();
+		Cache(server);
+		Permit();
+		UnityEngine.Object.Destroy(s.root);
+		Menu(d => d.stars[0, 0] = 3);
 		Run(2.5f);
-		Assert.True(ShopManager.shopData != null && !On(m.popapLoading) && M.recompensaPorEstrellas[0] == 5);
+		Assert.True(ShopManager.shopData != null && !On(m.popapLoading) && M.recompensaPorEstrellas[0] == 5 && ControladorId.totalEstrellas == 3 && !ControladorId.Logueado);
 		Clean();
 	}
 
@@ -234,10 +239,10 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void PurchasesNeedApproval()
+	public void PurchasesNeedApprovalAndAddDiamonds()
 	{
 		Permit();
-		Menu();
+		Menu(d => d.diamondCurrency = 20);
 		Purchaser p = s.purchaser;
 		Action[] buy = { p.BuyNonConsumable, p.BuyConsumable100, p.BuyConsumable250, p.BuyConsumable550 };
 		foreach (Action b in buy)
@@ -245,18 +250,22 @@ public class MenuTests : GameTest
 			b();
 			Assert.True(p.textoPopap.text == T(20, 10) + " PaymentDeclined" && Fired(p.Popap));
 		}
-		Assert.False(D.premiumState);
+		Run();
+		Assert.False(D.premiumState || D.diamondCurrency != 20);
 		int[] amounts = { 1000, 100, 250, 550 };
 		for (int i = 0; i < 4; i++)
 		{
 			StandInStore.ApproveNextPurchase();
 			buy[i]();
+			Run();
 			Assert.Equal(amounts[i], Purchaser.dineroComprado);
 		}
-		Assert.True(D.premiumState && p.textoPopap.text == T(20, 2) && File.Exists(dataPath + CargaIntro.savePath));
+		GameDataController.Initialize();
+		Assert.True(D.premiumState && D.diamondCurrency == 1920 && p.textoPopap.text == T(20, 2));
 		D.premiumState = false;
 		p.BuyNonConsumable();
-		Assert.True(D.premiumState && p.textoPopap.text == T(20, 12));
+		Run();
+		Assert.True(D.premiumState && D.diamondCurrency == 1920 && p.textoPopap.text == T(20, 12));
 		p.ProcessPurchase(With(new PurchaseEventArgs(), "purchasedProduct", With(new Product(), "definition", With(new ProductDefinition(), "id", "999"))));
 		Assert.Equal(T(20, 3), p.textoPopap.text);
 		p.RestorePurchases();
