@@ -20,6 +20,7 @@ public class LoadSc : MonoBehaviour
 			SceneManager.LoadSceneAsync ("Menu");
 		} else if (fromBundle) {
 			SceneManager.LoadSceneAsync (specialNextLevelScene ? BundleManager.specialScenesList [nextScene] : BundleManager.scenesList [nextScene]);
+			fromBundle = specialNextLevelScene = false;
 		} else {
 			SceneManager.LoadSceneAsync (nextScene);
 		}

@@ -306,6 +306,14 @@ public class PlayerHealth : MonoBehaviour {
 		wentRagdoll = false;
         hit = false;
         invulnerability = false;
+		// Brings back what the death turned off: this component, and after a death without
+		// ragdoll or a stuck kill, the mount shown and the colliders.
+		enabled = true;
+		Mounts activeMountsObj = GetComponentInChildren<Mounts> (true);
+		activeMountsObj.mounts [activeMountsObj.activeMount].mountObject.SetActive (true);
+		foreach (Collider collisor in GetComponents<Collider> ()) {
+			collisor.enabled = true;
+		}
 	}
 
     public void ClearRagdolls()

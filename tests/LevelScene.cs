@@ -20,6 +20,7 @@ public class LevelScene
 	public Weapon weapon;
 	public ScoreController score;
 	public ProgressionBarUI progressionBar;
+	public PlayerStatusUI status;
 	public RespawnManager respawnManager;
 	public InGameSound sound;
 	public CheckpointArea[] checkpoints;
@@ -92,11 +93,12 @@ public class LevelScene
 		inGameHud = Obj("InGameHUD", hud).AddComponent<CanvasGroup>();
 		progressionBar = Obj("ProgressionBar", hud).AddComponent<ProgressionBarUI>();
 		progressionBar.checkpointMarker = Obj("CheckpointMarker", progressionBar.gameObject, active: false);
+		status = Obj("Status", hud).AddComponent<PlayerStatusUI>();
+		(status.lifesText, status.idolsText) = (Obj("Lifes", status.gameObject).AddComponent<Text>(), Obj("Idols", status.gameObject).AddComponent<Text>());
 		Obj("Chrono", hud, active: false).AddComponent<ChronoController>();
 		GameObject states = Obj("StateScreens", hud);
 		states.AddComponent<Animator>();
-		states.AddComponent<CommonStateScreenManager>();
-		GameObject continueScreen = Obj("ContinueScreen", hud);
+		GameObject continueScreen = states.AddComponent<CommonStateScreenManager>().continueScreen = Obj("ContinueScreen", hud, active: false);
 		respawnManager = continueScreen.AddComponent<RespawnManager>();
 		respawnManager.continueButton = Obj("Continue", continueScreen);
 		respawnManager.continueButton.AddComponent<Button>().interactable = false;

@@ -24,7 +24,6 @@ public class LevelTests : GameTest
 			lv = new LevelScene(2, true, true);
 			setup?.Invoke(lv.gameManager);
 			lv.Build();
-			lv.gameManager.OnIdolTaken = () => { };
 		};
 	}
 
@@ -118,10 +117,10 @@ public class LevelTests : GameTest
 		gm.levelIdols.Add(idol);
 		gm.idolsCheck.Add(false);
 		int taken = 0;
-		gm.OnIdolTaken = () => taken++;
+		gm.OnIdolTaken += () => taken++;
 		gm.IncrementIdolCounter(idol);
 		gm.IncrementIdolCounter(null);
-		Assert.Equal((true, 2, 2), (gm.idolsCheck[0], gm.idolCounter, taken));
+		Assert.Equal((true, 2, 2, "2"), (gm.idolsCheck[0], gm.idolCounter, taken, lv.status.idolsText.text));
 		Assert.True(GameManager.SetSpecialLevelCompleted(5) && Data.specialLevelsCompleted[5]);
 		Assert.False(GameManager.SetSpecialLevelCompleted(Data.specialLevelsCompleted.Length));
 		Clean();
@@ -179,7 +178,7 @@ public class LevelTests : GameTest
 		Frames(3);
 		Assert.Equal(new Vector3(0, 0, 200), lv.playerSetup.transform.position);
 		Assert.False(lv.checkpoints[1].gameObject.activeSelf);
-		Assert.Equal((300f, 3, 1, 1, 0.4f), (lv.score.totalScore, lv.score.multiplier, lv.gameManager.idolCounter, lv.mounts.activeMount, lv.progressionBar.actualProgression));
+		Assert.Equal((300f, 3, "1", 1, 0.4f), (lv.score.totalScore, lv.score.multiplier, lv.status.idolsText.text, lv.mounts.activeMount, lv.progressionBar.actualProgression));
 		Assert.Equal(1f, lv.fogPlane.GetComponent<MeshRenderer>().sharedMaterial.GetFloat("_GlobalFade"));
 		Assert.Same(loop, lv.sound.layer1.audioSource.clip);
 		Assert.True(lv.hud.GetComponentInChildren<Animator>().GetBool("Countdown"));
@@ -200,10 +199,13 @@ public class LevelTests : GameTest
 		for (var e = BundleManager.Initialize(); e.MoveNext();) { }
 		Load("Level1-3").Respawn();
 		Frames(2);
-		Assert.Equal(("Level1-3", 2, true), (Scene, LoadSc.nextScene, LoadSc.fromBundle));
+		Assert.Equal(("Level1-3", 2, false), (Scene, LoadSc.nextScene, LoadSc.fromBundle));
 		Load("Special1", g => g.specialLevel = true).Respawn();
 		Frames(2);
 		Assert.Equal(("Special1", 0), (Scene, LoadSc.nextScene));
+		Load("Level1-2").Respawn();
+		Frames(2);
+		Assert.Equal("Level1-2", Scene);
 		Clean();
 	}
 
@@ -211,9 +213,8 @@ public class LevelTests : GameTest
 	public void TryAgainResetsRigOrClearsDangerNearby()
 	{
 		GameManager gm = Load("L1");
-		lv.health.OnPlayerHealed = h => { };
 		lv.cinematic.startPlatform = new GameObject();
-		lv.health.lifes = 0;
+		lv.health.KillPlayer();
 		Frames(30);
 		Transform point = new GameObject().transform;
 		point.position = new Vector3(5, 0, 50);
@@ -221,7 +222,10 @@ public class LevelTests : GameTest
 		gm.TryAgain();
 		Assert.Equal((point.position, Vector3.zero, new Vector3(0, 3, -6), Vector3.zero), (lv.playerSetup.transform.position, lv.rig.transform.localPosition, lv.cameraArm.transform.localPosition, lv.cameraRig.transform.localPosition));
 		Assert.False(lv.cinematic.startPlatform.activeSelf);
-		Assert.Equal(3, lv.health.lifes);
+		Assert.Equal((true, true, "3"), (lv.skate.activeSelf, lv.player.GetComponent<Collider>().enabled, lv.status.lifesText.text));
+		lv.health.Damage();
+		UnityHost.Run(0.6f);
+		Assert.Equal((2, false), (lv.health.lifes, lv.health.invulnerability));
 		GameObject Entity(float z, RoadEntity.ThreatLevel threat)
 		{
 			GameObject e = new GameObject();
@@ -245,7 +249,13 @@ public class LevelTests : GameTest
 		Load("L1");
 		RespawnManager rm = lv.respawnManager;
 		Button cont = rm.continueButton.GetComponent<Button>();
-		Assert.False(rm.payDiamondOption.GetComponent<Button>().interactable);
+		lv.health.Damage();
+		UnityHost.Run(12f);
+		Assert.Equal(("2", false), (lv.status.lifesText.text, rm.gameObject.activeSelf));
+		lv.health.Damage(2);
+		Frames(2);
+		Assert.Equal(("0", 2, true), (lv.status.lifesText.text, lv.health.ragdollInstances.Count, rm.watchAdOption.activeSelf));
+		Assert.True(rm.watchAdCountdown.value > 0.99f && !rm.payDiamondOption.GetComponent<Button>().interactable);
 		UnityHost.Run(5f);
 		Assert.Equal(0.5f, rm.watchAdCountdown.value, 2);
 		UnityHost.Run(5f);
@@ -260,10 +270,14 @@ public class LevelTests : GameTest
 		UnityHost.Frame();
 		Assert.False(cont.interactable);
 		Data.diamondCurrency = 3;
+		GameManager.ResumeGame();
+		Assert.False(rm.gameObject.activeSelf);
 		rm.ContinueFromCheckpoint();
 		Frames(3);
 		Assert.NotSame(rm, lv.respawnManager);
 		rm = lv.respawnManager;
+		lv.health.KillPlayer();
+		Frames(2);
 		cont = rm.continueButton.GetComponent<Button>();
 		Assert.True(rm.payDiamondOption.GetComponent<Button>().interactable);
 		rm.RespawnWithDiamonds(0);

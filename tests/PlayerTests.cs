@@ -24,9 +24,9 @@ public class PlayerTests : GameTest
 		s = new LevelScene();
 		setup?.Invoke(s);
 		s.Build();
-		h.OnPlayerDamaged = l => events.Add("damaged" + l);
-		h.OnPlayerHealed = l => events.Add("healed" + l);
-		h.OnPlayerKilled = () => events.Add("killed");
+		h.OnPlayerDamaged += l => events.Add("damaged" + l);
+		h.OnPlayerHealed += l => events.Add("healed" + l);
+		h.OnPlayerKilled += () => events.Add("killed");
 		Frame();
 	}
 
