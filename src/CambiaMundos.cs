@@ -159,12 +159,13 @@ public class CambiaMundos : MonoBehaviour
 		float t = timer [islote] / Velocidad;
 		t = Mathf.Sin (t * Mathf.PI * 0.5f);
 		
-		// On the frame the timer runs out, the island stays at its last eased position instead of
-		// being snapped to the target.
+		// On the frame the timer runs out, the island is set on its target.
 		if (timer [islote] < Velocidad) {
 			islotes [islote].transform.localPosition = distancia * t + origen [islote];
 			islotes [islote].transform.localScale = escalaDiferencia * t + escalaOrigen [islote];
 		} else {
+			islotes [islote].transform.localPosition = destino;
+			islotes [islote].transform.localScale = escalaFinal;
 			// All islands share one start time, so the first one to finish stops the loop for all
 			// of them.
 			ControladorDesactivacionMundo ();

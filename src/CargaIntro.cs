@@ -69,17 +69,20 @@ public class CargaIntro : MonoBehaviour
 			//comprovamos si la versión es la ultima.
 			WWW itemsData4 = new WWW ("https://game-server.example/game/checkGameVersion.php");
 			yield return itemsData4;
-			// The server reply must be a plain integer, or int.Parse throws and the coroutine
-			// stops.
-			int versionBD = int.Parse (itemsData4.text);
+			// A reply that is no plain integer, or none, gets the no-connection popup.
+			int versionBD;
+			if (!int.TryParse (itemsData4.text, out versionBD)) {
+				popap.SetTrigger ("Fade");
+				textoPopap.text = SeleccionaIdiomas.gameText [21, 18];
+				yield break;
+			}
 
 			string[] nums = Application.version.Split (new char[]{ '.' });
 
-			// Version digits are joined in base 10, e.g. "1.2.3" becomes 123; a part with two
-			// digits such as "1.10" gives 20, so the comparison only holds for single-digit parts.
+			// Version parts are joined as written, e.g. "1.2.3" becomes 123 and "1.10" becomes 110.
 			int numFinal = 0;
 			for (int i = 0; i < nums.Length; i++) {
-				numFinal = numFinal * 10 + int.Parse (nums [i]);
+				numFinal = int.Parse (numFinal + nums [i]);
 			}
 
 

@@ -411,7 +411,7 @@ public class MovimientoCamaraMenu : MonoBehaviour
 	{
 		if ((PlayerPrefs.GetInt("PermisosGoogleAceptados") == 1 || ShopManager.shopData != null))
 		{
-			camara.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+			camara.transform.localRotation = Quaternion.identity;
 			panelTienda.SetActive(true);
 		}
 	}

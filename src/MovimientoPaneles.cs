@@ -20,8 +20,8 @@ public class MovimientoPaneles : MonoBehaviour
 
 	private void Start()
 	{
-		// Origin and start position are captured once here, so BtnSacarPanel always returns to
-		// where the panel stood when the scene began.
+		// The start position is captured once here, so BtnSacarPanel always returns to where the
+		// panel stood when the scene began.
 		this.origen = base.transform.localPosition;
 		this.posInicial = base.transform.localPosition;
 		this.posFinal = this.posicionObjetivo;
@@ -33,6 +33,7 @@ public class MovimientoPaneles : MonoBehaviour
 		base.gameObject.SetActive(true);
 		this.timer = 0f;
 		this.posicionObjetivo = this.posFinal;
+		this.origen = base.transform.localPosition;
 		this.nuevoOrigen = true;
 	}
 
@@ -41,6 +42,7 @@ public class MovimientoPaneles : MonoBehaviour
 		this.sacar = true;
 		this.posicionObjetivo = this.posInicial;
 		this.timer = 0f;
+		this.origen = base.transform.localPosition;
 		this.nuevoOrigen = true;
 	}
 
@@ -66,8 +68,8 @@ public class MovimientoPaneles : MonoBehaviour
 		}
 		else
 		{
-			// On arrival the current spot becomes the next origin, so a later move starts from
-			// here.
+			// On arrival the panel is set on its target, which becomes the next origin.
+			base.transform.localPosition = a;
 			this.origen = base.transform.localPosition;
 			this.nuevoOrigen = false;
 			if (this.sacar)

@@ -206,13 +206,15 @@ public class PlayerAnimEvents : MonoBehaviour
 		this.playerMovementController.SetSpeed(this.playerMovementController.initSpeed);
 		this.playerMovementController.ChangeSideLimit(-4f, 4f);
 		Collider[] array = new Collider[1];
-		// Looks for the first "FakeMount" collider within 2 units; if none is found, array[0]
-		// stays null and the next line throws.
+		// Hides the first "FakeMount" collider within 2 units, if one is found.
 		Physics.OverlapSphereNonAlloc(base.transform.position, 2f, array, LayerMask.GetMask(new string[]
 		{
 			"FakeMount"
 		}));
-		array[0].gameObject.SetActive(false);
+		if (array[0] != null)
+		{
+			array[0].gameObject.SetActive(false);
+		}
 	}
 
 	public void SkateChange()

@@ -286,6 +286,7 @@ public class PlayerHealth : MonoBehaviour {
 		if (!dead) {
 				OnPlayerDamaged (lifes);
 				GameObject skateInstance = Instantiate (skateRagdoll, skateTopBone.position, skateTopBone.rotation) as GameObject;
+				ragdollInstances.Add (skateInstance);
 				skateInstance.GetComponentInChildren<Rigidbody> ().AddForce (skateInstance.transform.forward * force, ForceMode.Impulse);
 				Mounts activeMountsObj = GetComponentInChildren<Mounts> ();
 				activeMountsObj.mounts[activeMountsObj.activeMount].mountObject.SetActive (false);

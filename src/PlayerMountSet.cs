@@ -12,10 +12,7 @@ public class PlayerMountSet : ScriptableObject
 		BEAR,
 		BIKE,
 		GORILLA,
-		/// <summary>
-		/// NO_MOUNT shares value 4 with GORILLA, so the two are equal when compared or stored.
-		/// </summary>
-		NO_MOUNT = 4
+		NO_MOUNT
 	}
 
 	[Serializable]

@@ -45,8 +45,13 @@ public class RewardedVideoLoader: MonoBehaviour
 
         Debug.Log("ADMOB - Video loaded with unit id: " + unitId);
 
-        // The ad instance is a shared singleton, so each Awake adds one more handler.
+        // The ad instance is a shared singleton, so the handler is removed again in OnDestroy.
         rewardedVideo.OnAdRewarded += RewardedVideoRewarded;
+    }
+
+    void OnDestroy ()
+    {
+        rewardedVideo.OnAdRewarded -= RewardedVideoRewarded;
     }
 
     public void RewardedVideoRewarded(object sender, Reward reward)

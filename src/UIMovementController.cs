@@ -91,6 +91,16 @@ public class UIMovementController : MonoBehaviour
 				}
 
 				break;
+
+			case TouchPhase.Canceled:
+
+				if (this.fingerMovementId == touch.fingerId)
+				{
+					this.touchStarted = false;
+					this.fingerMovementId = -1;
+				}
+
+				break;
 			}
 		}
 	}

@@ -171,6 +171,10 @@ public class PlayerTests : GameTest
 		m.MoveSideways(Vector3.right);
 		Assert.Equal(30f, Dz(), 2);
 		Assert.Equal((3.8f, 1, true, false, false), (Pos.x, s.mounts.activeMount, s.mounts.mounts[1].mountObject.activeSelf, s.skate.activeSelf, fake.activeSelf));
+		GameObject gorilla = Obj("Gorilla", s.player), onFoot = Obj("OnFoot", s.player);
+		s.mounts.mounts = s.mounts.mounts.Append(new Mounts.Mount { mountType = PlayerMountSet.Mount.GORILLA, mountObject = gorilla }).Append(new Mounts.Mount { mountType = PlayerMountSet.Mount.NO_MOUNT, mountObject = onFoot }).ToArray();
+		Send("GorillaChange");
+		Assert.Equal((2, true, false), (s.mounts.activeMount, gorilla.activeSelf, onFoot.activeSelf));
 		Send("SlowMo", 0.2f);
 		Frame();
 		Assert.InRange(Time.timeScale, 0.3f, 0.99f);

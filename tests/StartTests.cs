@@ -39,6 +39,14 @@ public class StartTests : GameTest
 		Assert.Equal("Intro", Active);
 		Assert.Equal("A new version is out. Please update the game.", Shown("PopupText"));
 		Assert.True(GameObject.Find("Popup").GetComponent<Animator>().GetBool("Fade"));
+
+		string game = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dataPath, "game-server.example", "game")).FullName;
+		System.IO.File.WriteAllText(System.IO.Path.Combine(game, "index.html"), "OK");
+		UnityHost.wwwRoot = dataPath;
+		SceneManager.LoadScene("Intro");
+		UnityHost.Run(1f);
+		Assert.Equal("Intro", Active);
+		Assert.Equal(SeleccionaIdiomas.gameText[21, 18], Shown("PopupText"));
 	}
 
 	[Fact]

@@ -127,6 +127,7 @@ namespace UnityEngine
 				g.transform.SetParent(null, false);
 				foreach (Transform t in g.GetComponentsInChildren<Transform>(true))
 				{
+					t.gameObject.components.OfType<Behaviour>().Where(b => b.awoken).ToList().ForEach(b => b.Send("OnDestroy"));
 					UnityHost.objects.Remove(t.gameObject);
 				}
 			}
