@@ -32,7 +32,7 @@ public class ControladorId : MonoBehaviour
 		{
 			StartCoroutine(GetComponent<MovimientoCamaraMenu>().ComprobarEstadoTienda());
 		}
-		WWW www = new WWW("https://games.example/dodongo/");
+		using WWW www = new WWW("https://games.example/dodongo/");
 		yield return www;
 		if (www.error == null)
 		{

@@ -196,7 +196,7 @@ public class MovimientoCamaraMenu : MonoBehaviour
 
 	public IEnumerator ComprobarEstadoTienda()
 	{
-		WWW www = new WWW("https://games.example/dodongo/");
+		using WWW www = new WWW("https://games.example/dodongo/");
 		yield return www;
 		if (www.error == null)
 		{
@@ -601,7 +601,7 @@ public class MovimientoCamaraMenu : MonoBehaviour
 
 	private IEnumerator BtnFriendsCheck()
 	{
-		WWW www = new WWW("https://games.example/dodongo/");
+		using WWW www = new WWW("https://games.example/dodongo/");
 		yield return www;
 		if (www.error != null)
 		{
@@ -619,7 +619,7 @@ public class MovimientoCamaraMenu : MonoBehaviour
 
 	private IEnumerator BtnRankingCheck()
 	{
-		WWW www = new WWW("https://games.example/dodongo/");
+		using WWW www = new WWW("https://games.example/dodongo/");
 		yield return www;
 		if (www.error != null)
 		{

@@ -52,7 +52,6 @@ public class MueveIdoloNew : MonoBehaviour
 	private void Update()
     {
 		float num = 0f;
-		// Exceptions are swallowed, so a missing target silently stops movement.
 		try
 		{
 			num = this.VelocidadesPatronMovimiento;
@@ -84,8 +83,9 @@ public class MueveIdoloNew : MonoBehaviour
 					}
 				}
 			}
-			catch
+			catch (Exception e)
 			{
+				Debug.LogException(e);
 			}
 		}
 	}

@@ -20,7 +20,7 @@ public static class ShopManager
 
 	public static IEnumerator Initialize()
 	{
-		WWW www = new WWW("https://game-server.example/game/shopData.json");
+		using WWW www = new WWW("https://game-server.example/game/shopData.json");
 		yield return www;
 		if (www.error == null)
 		{

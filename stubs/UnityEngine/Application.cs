@@ -255,7 +255,7 @@ namespace UnityEngine
 	/// A web request, made at once. With a root set (UnityHost.wwwRoot, or the variable UNITY_WWW_ROOT),
 	/// https://HOST/PATH is read from ROOT/HOST/PATH (a path ending in / reads its index.html); a missing file is an error.
 	/// </summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -294,6 +294,11 @@ namespace UnityEngine
 				error = e.Message;
 			}
 			isDone = true;
+		}
+
+		/// <summary>The request is read at once, so nothing is left to release.</summary>
+		public void Dispose()
+		{
 		}
 	}
 
