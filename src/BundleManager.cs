@@ -15,10 +15,10 @@ public static class BundleManager
 	public static IEnumerator Initialize()
 	{
 		progression = 0f;
-		WWW scenes = new WWW("https://game-server.example/game/scenesList.txt");
+		using WWW scenes = new WWW("https://game-server.example/game/scenesList.txt");
 		yield return scenes;
 		progression = 0.5f;
-		WWW specialScenes = new WWW("https://game-server.example/game/specialScenesList.txt");
+		using WWW specialScenes = new WWW("https://game-server.example/game/specialScenesList.txt");
 		yield return specialScenes;
 		if (scenes.error == null && specialScenes.error == null)
 		{

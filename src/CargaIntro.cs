@@ -47,7 +47,7 @@ public class CargaIntro : MonoBehaviour
 	IEnumerator checkInternetConnection2 ()
 	{
 
-		WWW www = new WWW ("https://game-server.example/game/");
+		using WWW www = new WWW ("https://game-server.example/game/");
 		yield return www;
 
 		// Without a connection only premium players start, and they skip the version check;
@@ -67,7 +67,7 @@ public class CargaIntro : MonoBehaviour
 		} else {
 			modoOffline = false;
 			//comprovamos si la versión es la ultima.
-			WWW itemsData4 = new WWW ("https://game-server.example/game/checkGameVersion.php");
+			using WWW itemsData4 = new WWW ("https://game-server.example/game/checkGameVersion.php");
 			yield return itemsData4;
 			// A reply that is no plain integer, or none, gets the no-connection popup.
 			int versionBD;
