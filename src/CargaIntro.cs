@@ -24,7 +24,7 @@ public class CargaIntro : MonoBehaviour
 
 		GameManager.Initialize ();
 
-		StartCoroutine (checkInternetConnection2 ());
+		StartCoroutine (checkInternetConnection ());
 
 		textoPopap.text = SeleccionaIdiomas.gameText[20,7];
 		
@@ -44,7 +44,7 @@ public class CargaIntro : MonoBehaviour
 		SceneManager.LoadScene (1);
 	}
 
-	IEnumerator checkInternetConnection2 ()
+	IEnumerator checkInternetConnection ()
 	{
 
 		using WWW www = new WWW ("https://game-server.example/game/");
@@ -67,11 +67,11 @@ public class CargaIntro : MonoBehaviour
 		} else {
 			modoOffline = false;
 			//comprovamos si la versión es la ultima.
-			using WWW itemsData4 = new WWW ("https://game-server.example/game/checkGameVersion.php");
-			yield return itemsData4;
+			using WWW versionData = new WWW ("https://game-server.example/game/checkGameVersion.php");
+			yield return versionData;
 			// A reply that is no plain integer, or none, gets the no-connection popup.
 			int versionBD;
-			if (!int.TryParse (itemsData4.text, out versionBD)) {
+			if (!int.TryParse (versionData.text, out versionBD)) {
 				popap.SetTrigger ("Fade");
 				textoPopap.text = SeleccionaIdiomas.gameText [21, 18];
 				yield break;
