@@ -76,11 +76,7 @@ public class CargaVideos : MonoBehaviour
 
 	void Update ()
 	{
-		// i is reset to 1 every frame, so the increment below never carries over, and the first
-		// two cues both show entry 1.
-		int i = 1;
 		if (Input.touchCount > 0 || Input.GetMouseButtonDown (0)) {
-			hitInfo = new RaycastHit ();
 			bool hit = Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hitInfo);
 			if (hit) {
 			
@@ -97,8 +93,7 @@ public class CargaVideos : MonoBehaviour
 		// last threshold passed takes effect. Position is a fraction of the video's length.
 		if (reproductor.GetComponent<UniversalMediaPlayer> ().Position > 0.08f) {
 			
-			subtitulos.text = SeleccionaIdiomas.gameText [29, i];
-			i++;
+			subtitulos.text = SeleccionaIdiomas.gameText [29, 1];
 		}
 
 		if (reproductor.GetComponent<UniversalMediaPlayer> ().Position > 0.095f) {
@@ -108,7 +103,7 @@ public class CargaVideos : MonoBehaviour
 
 		if (reproductor.GetComponent<UniversalMediaPlayer> ().Position > 0.109f) {
 
-			subtitulos.text = SeleccionaIdiomas.gameText [29, i];
+			subtitulos.text = SeleccionaIdiomas.gameText [29, 2];
 		}
 
 		if (reproductor.GetComponent<UniversalMediaPlayer> ().Position > 0.142f) {
