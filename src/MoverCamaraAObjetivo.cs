@@ -25,8 +25,8 @@ public class MoverCamaraAObjetivo : MonoBehaviour
 		if (this.moviendo)
 		{
 			this.timer += Time.deltaTime;
-			float d = Mathf.Sin(Mathf.Min(this.timer / this.Velocidad, 1f) * Mathf.PI * 0.5f);
-			this.camara.localPosition = (this.posicionObjetivo - this.origen) * d + this.origen;
+			float t = Mathf.Sin(Mathf.Min(this.timer / this.Velocidad, 1f) * Mathf.PI * 0.5f);
+			this.camara.localPosition = (this.posicionObjetivo - this.origen) * t + this.origen;
 			this.moviendo = this.timer < this.Velocidad;
 		}
 	}

@@ -56,20 +56,19 @@ public class MovimientoPaneles : MonoBehaviour
 
 	public void IrHaciaHito()
 	{
-		Vector3 a = this.posicionObjetivo;
-		Vector3 a2 = a - this.origen;
+		Vector3 distancia = this.posicionObjetivo - this.origen;
 		this.timer += Time.deltaTime;
-		float d = this.timer / this.Velocidad;
-		// Sine easing over a quarter turn: at timer = Velocidad/2, d = sin(π/4) ≈ 0.71 of the way.
-		d = Mathf.Sin(d * 3.1415927f * 0.5f);
+		float t = this.timer / this.Velocidad;
+		// Sine easing over a quarter turn: at timer = Velocidad/2, t = sin(π/4) ≈ 0.71 of the way.
+		t = Mathf.Sin(t * Mathf.PI * 0.5f);
 		if (this.timer < this.Velocidad)
 		{
-			base.transform.localPosition = a2 * d + this.origen;
+			base.transform.localPosition = distancia * t + this.origen;
 		}
 		else
 		{
 			// On arrival the panel is set on its target, which becomes the next origin.
-			base.transform.localPosition = a;
+			base.transform.localPosition = this.posicionObjetivo;
 			this.origen = base.transform.localPosition;
 			this.nuevoOrigen = false;
 			if (this.sacar)
