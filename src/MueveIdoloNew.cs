@@ -42,7 +42,6 @@ public class MueveIdoloNew : MonoBehaviour
 		{
 			vector.Normalize();
 			vector *= Velocidad;
-			vector = new Vector3(vector.x, vector.y, vector.z);
 			this.thisTransform.Translate(vector * Time.deltaTime, Space.World);
 			return false;
 		}
@@ -51,33 +50,23 @@ public class MueveIdoloNew : MonoBehaviour
 
 	private void Update()
     {
-		float num = 0f;
-		try
-		{
-			num = this.VelocidadesPatronMovimiento;
-		}
-		catch
-		{
-			num = 0f;
-		}
 		if (this.CanGoToNextMilestone) { 
 			try { 
-				if (this.IrHaciaHito(this.HitosPatronMovimiento.transform.position, num))
+				if (this.IrHaciaHito(this.HitosPatronMovimiento.transform.position, this.VelocidadesPatronMovimiento))
 				{
 					this.CanGoToNextMilestone = false;
-					bool flag = false;
-					MonoBehaviour[] array = this.HitosPatronMovimiento.GetComponents<MonoBehaviour>();
-					foreach (MonoBehaviour monoBehaviour in array)
+					bool patronActivado = false;
+					foreach (MonoBehaviour monoBehaviour in this.HitosPatronMovimiento.GetComponents<MonoBehaviour>())
 					{
 						// Any component whose type name contains "Patron" is enabled; with none
 						// found, the flag is set back so movement keeps retrying.
 						if (monoBehaviour.GetType().Name.Contains("Patron"))
 						{
-							flag = true;
+							patronActivado = true;
 							monoBehaviour.enabled = true;
 						}
 					}
-					if (!flag)
+					if (!patronActivado)
 					{
 						this.CanGoToNextMilestone = true;
 					}
