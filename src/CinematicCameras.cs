@@ -3,28 +3,28 @@ using UnityEngine;
 
 public class CinematicCameras : MonoBehaviour
 {
-	public CinematicCameras.CinematicCamera[] cinematicCameras;
+	public CinematicCamera[] cinematicCameras;
 
 	public Transform GetCinematicCamera(string name)
 	{
-		Transform transform = null;
+		Transform cameraTransform = null;
 
 		// The loop does not stop on a match, so with duplicate names the last entry wins.
 		for (int i = 0; i < this.cinematicCameras.Length; i++)
 		{
 			if (this.cinematicCameras[i].cameraName == name)
 			{
-				transform = this.cinematicCameras[i].cameraTransform;
+				cameraTransform = this.cinematicCameras[i].cameraTransform;
 			}
 		}
 
-		if (transform != null)
+		if (cameraTransform != null)
 		{
 			// The camera's parent is activated, so every camera Transform needs a parent.
-			transform.parent.gameObject.SetActive(true);
+			cameraTransform.parent.gameObject.SetActive(true);
 		}
 
-		return transform;
+		return cameraTransform;
 	}
 
 	public void DisableCamera(string name)

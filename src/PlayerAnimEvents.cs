@@ -20,12 +20,12 @@ public class PlayerAnimEvents : MonoBehaviour
 	private SkateSoundController skateSoundController;
 	private bool loweringSpeed;
 
-	public static PlayerAnimEvents.PlayerAnimDelegate OnPlayerInitLevel;
+	public static PlayerAnimDelegate OnPlayerInitLevel;
 
 	private void Awake()
 	{
 		// The static event is cleared on Awake so handlers from a previous scene are not called.
-		PlayerAnimEvents.OnPlayerInitLevel = null;
+		OnPlayerInitLevel = null;
 	}
 
 	private void Start()
@@ -205,15 +205,12 @@ public class PlayerAnimEvents : MonoBehaviour
 		this.playerMovementController.canJump = true;
 		this.playerMovementController.SetSpeed(this.playerMovementController.initSpeed);
 		this.playerMovementController.ChangeSideLimit(-4f, 4f);
-		Collider[] array = new Collider[1];
+		Collider[] fakeMounts = new Collider[1];
 		// Hides the first "FakeMount" collider within 2 units, if one is found.
-		Physics.OverlapSphereNonAlloc(base.transform.position, 2f, array, LayerMask.GetMask(new string[]
+		Physics.OverlapSphereNonAlloc(base.transform.position, 2f, fakeMounts, LayerMask.GetMask("FakeMount"));
+		if (fakeMounts[0] != null)
 		{
-			"FakeMount"
-		}));
-		if (array[0] != null)
-		{
-			array[0].gameObject.SetActive(false);
+			fakeMounts[0].gameObject.SetActive(false);
 		}
 	}
 

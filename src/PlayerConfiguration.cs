@@ -52,15 +52,15 @@ public class PlayerConfiguration : MonoBehaviour
 					// The original weapon is hidden and the lowpoly copy becomes
 					// playerAnimEvents.weapon, so later animation events use the copy.
 					this.playerAnimEvents.weapon.gameObject.SetActive(false);
-					GameObject gameObject = UnityEngine.Object.Instantiate(this.weaponSkin.lowpolyItemPresentation,
+					GameObject lowpolyWeapon = UnityEngine.Object.Instantiate(this.weaponSkin.lowpolyItemPresentation,
 						this.playerAnimEvents.transform);
-					Weapon component = gameObject.GetComponent<Weapon>();
-					this.playerAnimEvents.weapon = component;
+					Weapon weapon = lowpolyWeapon.GetComponent<Weapon>();
+					this.playerAnimEvents.weapon = weapon;
 					// The lowpoly prefab must have at least two weaponObjects, each with a
 					// MeshRenderer.
-					component.weaponObjects[0].GetComponent<MeshRenderer>()
+					weapon.weaponObjects[0].GetComponent<MeshRenderer>()
 						.sharedMaterial = this.weaponSkin.lowpolyItemOverrideMaterial;
-					component.weaponObjects[1].GetComponent<MeshRenderer>()
+					weapon.weaponObjects[1].GetComponent<MeshRenderer>()
 						.sharedMaterial = this.weaponSkin.lowpolyItemOverrideMaterial;
 				}
 			}

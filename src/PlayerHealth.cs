@@ -211,9 +211,9 @@ public class PlayerHealth : MonoBehaviour {
 	}
 
 	//ThrowRagdoll
-	Transform ThrowRagdoll(GameObject rd, Transform topBone, ShopData.StandardShopItem skin = null)
+	Transform ThrowRagdoll(GameObject ragdoll, Transform topBone, ShopData.StandardShopItem skin = null)
 	{
-		GameObject ragdollInstance = Instantiate (rd) as GameObject;
+		GameObject ragdollInstance = Instantiate (ragdoll);
 		// Every instance is kept so ClearRagdolls can hide it on revive.
 		ragdollInstances.Add(ragdollInstance);
 		if (skin != null) {
@@ -285,7 +285,7 @@ public class PlayerHealth : MonoBehaviour {
 	{
 		if (!dead) {
 				OnPlayerDamaged (lifes);
-				GameObject skateInstance = Instantiate (skateRagdoll, skateTopBone.position, skateTopBone.rotation) as GameObject;
+				GameObject skateInstance = Instantiate (skateRagdoll, skateTopBone.position, skateTopBone.rotation);
 				ragdollInstances.Add (skateInstance);
 				skateInstance.GetComponentInChildren<Rigidbody> ().AddForce (skateInstance.transform.forward * force, ForceMode.Impulse);
 				Mounts activeMountsObj = GetComponentInChildren<Mounts> ();

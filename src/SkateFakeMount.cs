@@ -13,13 +13,13 @@ public class SkateFakeMount : MonoBehaviour
 		// presentation needs a SkinnedMeshRenderer child.
 		if (this.playerConfiguration.skateSkin != null)
 		{
-			SkinnedMeshRenderer componentInChildren =
+			SkinnedMeshRenderer skateRenderer =
 				base.GetComponentInChildren<SkinnedMeshRenderer>();
 
-			componentInChildren.sharedMesh = this.playerConfiguration
+			skateRenderer.sharedMesh = this.playerConfiguration
 				.skateSkin.itemPresentation.GetComponentInChildren<SkinnedMeshRenderer>().sharedMesh;
 
-			componentInChildren.sharedMaterial = this.playerConfiguration
+			skateRenderer.sharedMaterial = this.playerConfiguration
 				.skateSkin.itemOverrideMaterial;
 		}
 	}

@@ -58,13 +58,13 @@ public class UIMovementController : MonoBehaviour
 				{
 					// Offset from the touch's start; only the horizontal part is checked against
 					// continuousTolerance (100 pixels by default).
-					Vector2 b = touch.position - this.initPos;
+					Vector2 offset = touch.position - this.initPos;
 
-					if (b.x >= this.continuousTolerance)
+					if (offset.x >= this.continuousTolerance)
 					{
 						this.longMoveMade = true;
 					}
-					else if (b.x <= -this.continuousTolerance)
+					else if (offset.x <= -this.continuousTolerance)
 					{
 						this.longMoveMade = true;
 					}
