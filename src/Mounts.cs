@@ -7,7 +7,7 @@ using UnityEngine;
 public class Mounts : MonoBehaviour
 {
 	public int activeMount;
-	public Mounts.Mount[] mounts;
+	public Mount[] mounts;
 
 	[Serializable]
 	public struct Mount

@@ -6,10 +6,7 @@ public class PlayerEnableDisableArea : MonoBehaviour
 
 	private void Start()
 	{
-		this.layerMask = LayerMask.GetMask(new string[]
-		{
-			"Shootable"
-		});
+		this.layerMask = LayerMask.GetMask("Shootable");
 	}
 
 	private void Update()

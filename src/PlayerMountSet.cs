@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class PlayerMountSet : ScriptableObject
 {
-	public PlayerMountSet.MountSetup[] mountSet;
+	public MountSetup[] mountSet;
 
 	public enum Mount
 	{
@@ -18,7 +18,7 @@ public class PlayerMountSet : ScriptableObject
 	[Serializable]
 	public struct MountSetup
 	{
-		public PlayerMountSet.Mount mountType;
+		public Mount mountType;
 		public RuntimeAnimatorController playerMountAnimator;
 		public float playerTargetHeight;
 		public GameObject mountRagdoll;
