@@ -139,11 +139,11 @@ public class MovimientoCamaraMenu : MonoBehaviour
 
 	private float imagenFondoSobreF;
 
-	private float num;
+	private float alfaImagenSobre;
 
-	private float num2;
+	private float alfaTextoSobre;
 
-	private float num3;
+	private float alfaImagenFondoSobre;
 
 	public Text txtPopapDeseaHacerloAhora;
 	public Text txtYes;
@@ -161,9 +161,9 @@ public class MovimientoCamaraMenu : MonoBehaviour
 		this.textoSobreF = this.textoSobre.color.a;
 		this.imagenFondoSobreF = this.imagenFondoSobre.color.a;
 		this.imagenSobreF = this.imagenSobre.color.a;
-		MovimientoCamaraMenu.recompensaPorEstrellas = new int[50];
-		MovimientoCamaraMenu.idTipoRecompensa = new int[50];
-		MovimientoCamaraMenu.idRecompensa = new int[50];
+		recompensaPorEstrellas = new int[50];
+		idTipoRecompensa = new int[50];
+		idRecompensa = new int[50];
 		if (GameDataController.gameData.bodySkinEquipped == 0u)
 		{
 			GameDataController.gameData.bodySkinEquipped = 1u;
@@ -303,28 +303,28 @@ public class MovimientoCamaraMenu : MonoBehaviour
 			{
 				if (!this.imagenSobreB)
 				{
-					this.num = this.imagenSobre.color.a + 0.02f;
-					this.imagenSobre.color = new Color(this.imagenSobre.color.r, this.imagenSobre.color.g, this.imagenSobre.color.b, this.num);
+					this.alfaImagenSobre = this.imagenSobre.color.a + 0.02f;
+					this.imagenSobre.color = new Color(this.imagenSobre.color.r, this.imagenSobre.color.g, this.imagenSobre.color.b, this.alfaImagenSobre);
 				}
 				if (!this.textoSobreB)
 				{
-					this.num2 = this.textoSobre.color.a + 0.02f;
-					this.textoSobre.color = new Color(this.textoSobre.color.r, this.textoSobre.color.g, this.textoSobre.color.b, this.num2);
+					this.alfaTextoSobre = this.textoSobre.color.a + 0.02f;
+					this.textoSobre.color = new Color(this.textoSobre.color.r, this.textoSobre.color.g, this.textoSobre.color.b, this.alfaTextoSobre);
 				}
 				if (!this.imagenFondoSobreB)
 				{
-					this.num3 = this.imagenFondoSobre.color.a + 0.02f;
-					this.imagenFondoSobre.color = new Color(this.imagenFondoSobre.color.r, this.imagenFondoSobre.color.g, this.imagenFondoSobre.color.b, this.num3);
+					this.alfaImagenFondoSobre = this.imagenFondoSobre.color.a + 0.02f;
+					this.imagenFondoSobre.color = new Color(this.imagenFondoSobre.color.r, this.imagenFondoSobre.color.g, this.imagenFondoSobre.color.b, this.alfaImagenFondoSobre);
 				}
-				if (this.num > this.imagenSobreF)
+				if (this.alfaImagenSobre > this.imagenSobreF)
 				{
 					this.imagenSobreB = true;
 				}
-				if (this.num2 > this.textoSobreF)
+				if (this.alfaTextoSobre > this.textoSobreF)
 				{
 					this.textoSobreB = true;
 				}
-				if (this.num3 > this.imagenFondoSobreF)
+				if (this.alfaImagenFondoSobre > this.imagenFondoSobreF)
 				{
 					this.imagenFondoSobreB = true;
 				}
@@ -338,28 +338,28 @@ public class MovimientoCamaraMenu : MonoBehaviour
 			{
 				if (!this.imagenSobreB)
 				{
-					this.num = this.imagenSobre.color.a - 0.02f;
-					this.imagenSobre.color = new Color(this.imagenSobre.color.r, this.imagenSobre.color.g, this.imagenSobre.color.b, this.num);
+					this.alfaImagenSobre = this.imagenSobre.color.a - 0.02f;
+					this.imagenSobre.color = new Color(this.imagenSobre.color.r, this.imagenSobre.color.g, this.imagenSobre.color.b, this.alfaImagenSobre);
 				}
 				if (!this.textoSobreB)
 				{
-					this.num2 = this.textoSobre.color.a - 0.02f;
-					this.textoSobre.color = new Color(this.textoSobre.color.r, this.textoSobre.color.g, this.textoSobre.color.b, this.num2);
+					this.alfaTextoSobre = this.textoSobre.color.a - 0.02f;
+					this.textoSobre.color = new Color(this.textoSobre.color.r, this.textoSobre.color.g, this.textoSobre.color.b, this.alfaTextoSobre);
 				}
 				if (!this.imagenFondoSobreB)
 				{
-					this.num3 = this.imagenFondoSobre.color.a - 0.02f;
-					this.imagenFondoSobre.color = new Color(this.imagenFondoSobre.color.r, this.imagenFondoSobre.color.g, this.imagenFondoSobre.color.b, this.num3);
+					this.alfaImagenFondoSobre = this.imagenFondoSobre.color.a - 0.02f;
+					this.imagenFondoSobre.color = new Color(this.imagenFondoSobre.color.r, this.imagenFondoSobre.color.g, this.imagenFondoSobre.color.b, this.alfaImagenFondoSobre);
 				}
-				if (this.num < 0.1f)
+				if (this.alfaImagenSobre < 0.1f)
 				{
 					this.imagenSobreB = true;
 				}
-				if (this.num2 < 0.1f)
+				if (this.alfaTextoSobre < 0.1f)
 				{
 					this.textoSobreB = true;
 				}
-				if (this.num3 < 0.01f)
+				if (this.alfaImagenFondoSobre < 0.01f)
 				{
 					this.imagenFondoSobreB = true;
 				}
@@ -461,7 +461,7 @@ public class MovimientoCamaraMenu : MonoBehaviour
 		}
 		else
 		{
-			MovimientoCamaraMenu.idAceptoGoogle = 1;
+			idAceptoGoogle = 1;
 			txtPopapConfirmarGoogle.text = SeleccionaIdiomas.gameText[22,1];
 			txtPopapDeseaHacerloAhora.text = SeleccionaIdiomas.gameText[22,13];
 			txtYes.text = SeleccionaIdiomas.gameText[21,26];
@@ -549,7 +549,7 @@ public class MovimientoCamaraMenu : MonoBehaviour
 		}
 		else
 		{
-			MovimientoCamaraMenu.idAceptoGoogle = 3;
+			idAceptoGoogle = 3;
 			popapConfirmarPermisosGoogle.SetActive(true);
 			txtPopapConfirmarGoogle.text = SeleccionaIdiomas.gameText[22,3];
 			txtPopapDeseaHacerloAhora.text = SeleccionaIdiomas.gameText[22,13];
@@ -590,7 +590,7 @@ public class MovimientoCamaraMenu : MonoBehaviour
 		}
 		else
 		{
-			MovimientoCamaraMenu.idAceptoGoogle = 4;
+			idAceptoGoogle = 4;
 			popapConfirmarPermisosGoogle.SetActive(true);
 			txtPopapConfirmarGoogle.text = SeleccionaIdiomas.gameText[22,4];
 			txtPopapDeseaHacerloAhora.text = SeleccionaIdiomas.gameText[22,13];
@@ -652,26 +652,25 @@ public class MovimientoCamaraMenu : MonoBehaviour
 		}
 		yield return new WaitForSeconds(2.0f);
 		
-		int num = 0;
+		int estrellas = 0;
 		for (int i = 0; i < 4; i++)
 		{
 			for (int j = 0; j < 15; j++)
 			{
-				num += GameDataController.gameData.stars[i, j];
+				estrellas += GameDataController.gameData.stars[i, j];
 			}
 		}
 		for (int k = 0; k < GameDataController.gameData.specialLevelsCompleted.Length; k++)
 		{
 			if (GameDataController.gameData.specialLevelsCompleted[k])
 			{
-				num++;
+				estrellas++;
 			}
 		}
-		ControladorId.totalEstrellas = num;
+		ControladorId.totalEstrellas = estrellas;
 		if (ShopManager.shopData != null)
 		{
-			int num2 = 0;
-			int[] array = new int[3];
+			int numRecompensas = 0;
 			for (int i = 0; i < ShopManager.shopData.standardShopItems.Count; i++)
 			{
 				for (int j = 0; j < ShopManager.shopData.standardShopItems[i].standardItemList.Count; j++)
@@ -680,10 +679,10 @@ public class MovimientoCamaraMenu : MonoBehaviour
 					{
 						if (ShopManager.shopData.standardShopItems[i].standardItemList[j].costPacks[k].currency.ToString() == "STARS")
 						{
-							MovimientoCamaraMenu.recompensaPorEstrellas[num2] = ShopManager.shopData.standardShopItems[i].standardItemList[j].costPacks[k].cost;
-							MovimientoCamaraMenu.idRecompensa[num2] = ShopManager.shopData.standardShopItems[i].standardItemList[j].itemId;
-							MovimientoCamaraMenu.idTipoRecompensa[num2] = i;
-							if (ShopManager.shopData.standardShopItems[i].standardItemList[j].costPacks[k].cost <= num)
+							recompensaPorEstrellas[numRecompensas] = ShopManager.shopData.standardShopItems[i].standardItemList[j].costPacks[k].cost;
+							idRecompensa[numRecompensas] = ShopManager.shopData.standardShopItems[i].standardItemList[j].itemId;
+							idTipoRecompensa[numRecompensas] = i;
+							if (ShopManager.shopData.standardShopItems[i].standardItemList[j].costPacks[k].cost <= estrellas)
 							{
 								for (int l = 0; l < 30; l++)
 								{
@@ -694,35 +693,34 @@ public class MovimientoCamaraMenu : MonoBehaviour
 									}
 								}
 							}
-							num2++;
-							array[i] = ControladorId.limiteObjetos[i];
+							numRecompensas++;
 						}
 					}
 				}
 			}
-			int num3 = 0;
+			int setsConseguidos = 0;
 			for (int m = 0; m < ShopManager.shopData.shopItemSets.Count; m++)
 			{
 				for (int n = 0; n < ShopManager.shopData.shopItemSets[m].costPacks.Count; n++)
 				{
 					if (ShopManager.shopData.shopItemSets[m].costPacks[n].currency.ToString() == "STARS")
 					{
-						MovimientoCamaraMenu.recompensaPorEstrellas[num2] = ShopManager.shopData.shopItemSets[m].costPacks[n].cost;
-						MovimientoCamaraMenu.idRecompensa[num2] = ShopManager.shopData.shopItemSets[m].itemId;
-						MovimientoCamaraMenu.idTipoRecompensa[num2] = 3;
-						if (ShopManager.shopData.shopItemSets[m].costPacks[n].cost <= num)
+						recompensaPorEstrellas[numRecompensas] = ShopManager.shopData.shopItemSets[m].costPacks[n].cost;
+						idRecompensa[numRecompensas] = ShopManager.shopData.shopItemSets[m].itemId;
+						idTipoRecompensa[numRecompensas] = 3;
+						if (ShopManager.shopData.shopItemSets[m].costPacks[n].cost <= estrellas)
 						{
-							ControladorId.ObjetoCompradosPorTipo[3, ControladorId.limiteObjetos[3] + num3] = (uint)ShopManager.shopData.shopItemSets[m].itemId;
-							num3++;
+							ControladorId.ObjetoCompradosPorTipo[3, ControladorId.limiteObjetos[3] + setsConseguidos] = (uint)ShopManager.shopData.shopItemSets[m].itemId;
+							setsConseguidos++;
 						}
-						num2++;
+						numRecompensas++;
 					}
 				}
 			}
 			AsignarSetsPremium();
 			for (int i = 0; i < ShopManager.shopData.GetUpgrade(79).costPacks.Count; i++)
 			{
-				if (ShopManager.shopData.GetUpgrade(79).costPacks[i].currency.ToString() == "STARS" && ShopManager.shopData.GetUpgrade(79).costPacks[i].cost <= num)
+				if (ShopManager.shopData.GetUpgrade(79).costPacks[i].currency.ToString() == "STARS" && ShopManager.shopData.GetUpgrade(79).costPacks[i].cost <= estrellas)
 				{
 					Debug.Log(ShopManager.shopData.GetUpgrade(79).costPacks[i].cost.ToString());
 					GameDataController.gameData.worldsObtained[0] = true;
@@ -730,7 +728,7 @@ public class MovimientoCamaraMenu : MonoBehaviour
 			}
 			for (int i = 0; i < ShopManager.shopData.GetUpgrade(80).costPacks.Count; i++)
 			{
-				if (ShopManager.shopData.GetUpgrade(80).costPacks[i].currency.ToString() == "STARS" && ShopManager.shopData.GetUpgrade(80).costPacks[i].cost <= num)
+				if (ShopManager.shopData.GetUpgrade(80).costPacks[i].currency.ToString() == "STARS" && ShopManager.shopData.GetUpgrade(80).costPacks[i].cost <= estrellas)
 				{
 					Debug.Log(ShopManager.shopData.GetUpgrade(80).costPacks[i].cost.ToString());
 					GameDataController.gameData.worldsObtained[1] = true;
