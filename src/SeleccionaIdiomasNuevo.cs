@@ -20,7 +20,6 @@ public class SeleccionaIdiomasNuevo : MonoBehaviour
 
 		foreach (XmlNode xmlNode in xmlNodeList)
 		{
-			XmlNode lastChild = xmlNode.LastChild;
 			foreach (XmlNode texto in xmlNode.SelectNodes("string"))
 			{
 				gameText2[int.Parse(texto.Attributes["fila"].Value), int.Parse(texto.Attributes["columna"].Value)] = texto.InnerText;
