@@ -12,7 +12,7 @@ public class StarsRequisites : ScriptableObject
     [SerializeField]
     public List<bool> foldoutControllers = new List<bool>();
     [SerializeField]
-    public List<WorlStarsdRequisites> worldStarsRequisites = new List<WorlStarsdRequisites>();
+    public List<WorldStarsRequisites> worldStarsRequisites = new List<WorldStarsRequisites>();
     public List<SpecialLevelRequisites> specialLevelRequisites = new List<SpecialLevelRequisites>();
 
     [Serializable]
@@ -47,12 +47,12 @@ public class StarsRequisites : ScriptableObject
     }
 
     [Serializable]
-    public class WorlStarsdRequisites
+    public class WorldStarsRequisites
     {
         public World world;
         public List<LevelRequisite> levelRequisites;
 
-        public WorlStarsdRequisites()
+        public WorldStarsRequisites()
         {
             this.levelRequisites = new List<LevelRequisite>();
         }
