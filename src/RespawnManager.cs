@@ -59,7 +59,7 @@ public class RespawnManager : MonoBehaviour
         this.watchAdCountdown.gameObject.SetActive(false);
         this.payDiamondOption.SetActive(false);
         continueButton.GetComponent<Button>().interactable = true;
-        continueButton.GetComponentInChildren<Text>().color = new Color(1f, 1f, 1f, 1f);
+        continueButton.GetComponentInChildren<Text>().color = Color.white;
     }
 
     public void ContinueFromCheckpoint()
